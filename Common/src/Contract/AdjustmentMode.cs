@@ -1,0 +1,11 @@
+namespace Contract.SensorCalibrationLib
+{
+    /// <summary>
+    /// The adjustment that a calibration uses.
+    /// </summary>
+    public enum AdjustmentMode
+    {
+        Standard,
+        Pro
+    }
+}

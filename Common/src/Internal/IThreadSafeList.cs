@@ -1,0 +1,9 @@
+namespace Common.Internal
+{
+    /// <summary>
+    /// A list that the service shares between threads.
+    /// </summary>
+    public interface IThreadSafeList<T>
+    {
+    }
+}

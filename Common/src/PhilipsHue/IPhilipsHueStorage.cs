@@ -1,0 +1,10 @@
+namespace Common.PhilipsHue
+{
+    /// <summary>
+    /// Stores what is known of the bridge.
+    /// </summary>
+    public interface IPhilipsHueStorage
+    {
+        bool DeleteAll();
+    }
+}
