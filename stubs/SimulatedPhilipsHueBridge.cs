@@ -12,7 +12,7 @@ namespace Stubs
 
         private readonly ITextLogger _logger;
         private bool _detecting;
-        private string _foundAddress;
+        private bool _found;
         private bool _paired;
         private EntertainmentGroup _group;
 
@@ -52,21 +52,20 @@ namespace Stubs
         {
             if (ip != Address)
                 return false;
-            _foundAddress = ip;
-            return true;
+            return _found = true;
         }
 
         public bool GetBridge(ref Bridge bridge)
         {
-            if (_foundAddress == null)
+            if (!_found)
                 return false;
-            bridge = new Bridge { IpAddress = _foundAddress };
+            bridge = new Bridge { IpAddress = Address };
             return true;
         }
 
         public bool PairBridge()
         {
-            if (_foundAddress == null)
+            if (!_found)
                 return false;
             return _paired = true;
         }
@@ -81,9 +80,9 @@ namespace Stubs
 
         public bool Abort()
         {
-            if (_foundAddress == null || _paired)
+            if (!_found || _paired)
                 return false;
-            _foundAddress = null;
+            _found = false;
             return true;
         }
 
@@ -108,7 +107,7 @@ namespace Stubs
 
         public void ConnectBridge()
         {
-            _logger.Info(_paired ? "Connecting the bridge at " + _foundAddress + "." : "No paired bridge to connect.");
+            _logger.Info(_paired ? "Connecting the bridge at " + Address + "." : "No paired bridge to connect.");
         }
 
         public void RemovePhilipsHueModule()
@@ -118,8 +117,8 @@ namespace Stubs
 
         public bool DeleteAll()
         {
-            bool stored = _foundAddress != null || _paired || _group != null;
-            _foundAddress = null;
+            bool stored = _found || _paired || _group != null;
+            _found = false;
             _paired = false;
             _group = null;
             return stored;
