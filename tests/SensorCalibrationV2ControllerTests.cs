@@ -69,7 +69,7 @@ namespace Tests
         {
             string answer = await Answer<string>(new HttpMethod(method), "sensorcalibrationv2/" + action, json, HttpStatusCode.InternalServerError);
 
-            Assert.Contains("device instance is null.", answer);
+            Assert.Equal("device instance is null.", answer);
         }
 
         [Fact]

@@ -81,9 +81,9 @@ namespace Controller.SensorCalibrationV2Lib
             catch (NullReferenceException e)
             {
                 _logger.Error(string.Format("{0}", e));
-                // This branch sends the full exception text, stack trace included, in the response
-                // body.
-                return Content(HttpStatusCode.InternalServerError, e.ToString());
+                // This branch sends the exception's message, without its stack trace, in the
+                // response body.
+                return Content(HttpStatusCode.InternalServerError, e.Message);
             }
             catch (Exception e)
             {
@@ -143,7 +143,7 @@ namespace Controller.SensorCalibrationV2Lib
             catch (NullReferenceException e)
             {
                 _logger.Error(string.Format("{0}", e));
-                return Content(HttpStatusCode.InternalServerError, e.ToString());
+                return Content(HttpStatusCode.InternalServerError, e.Message);
             }
             catch (Exception e)
             {
@@ -199,7 +199,7 @@ namespace Controller.SensorCalibrationV2Lib
             catch (NullReferenceException e)
             {
                 _logger.Error(string.Format("{0}", e));
-                return Content(HttpStatusCode.InternalServerError, e.ToString());
+                return Content(HttpStatusCode.InternalServerError, e.Message);
             }
             catch (Exception e)
             {

@@ -47,8 +47,8 @@ namespace Controller.BaseController
         }
 
         /// <summary>
-        /// A missing piece is answered 500 with the exception text, any other exception with a bare
-        /// 500; after the execution an empty Error counts as success.
+        /// A missing piece is answered 500 with the exception's message, any other exception with a
+        /// bare 500; after the execution an empty Error counts as success.
         /// </summary>
         private IHttpActionResult DoCommand<TFeature, TResult>(Func<IConfiguratorCommand<TFeature, TResult>> create)
         {
@@ -66,7 +66,7 @@ namespace Controller.BaseController
             catch (NullReferenceException e)
             {
                 _logger.Error(string.Format("{0}", e));
-                return Content(HttpStatusCode.InternalServerError, e.ToString());
+                return Content(HttpStatusCode.InternalServerError, e.Message);
             }
             catch (Exception e)
             {
