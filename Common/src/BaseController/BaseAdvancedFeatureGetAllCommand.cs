@@ -10,14 +10,11 @@ namespace Controller.BaseController
     public abstract class BaseAdvancedFeatureGetAllCommand<TFeature, TResult> : IConfiguratorCommand<TFeature, TResult>
         where TResult : ICollection<TFeature>, new()
     {
-        private readonly ITextLogger _logger;
-
         public string Error { get; set; }
         public TResult Result { get; private set; } = new TResult();
 
         protected BaseAdvancedFeatureGetAllCommand(ITextLogger logger)
         {
-            _logger = logger;
         }
 
         public bool CanExecute(BaseConfigurator configurator)

@@ -10,7 +10,6 @@ namespace Controller.BaseController
     /// </summary>
     public abstract class BaseAdvancedFeatureGetByDeviceCommand<TFeature, TResult> : IConfiguratorCommand<TFeature, TResult>
     {
-        private readonly ITextLogger _logger;
         private readonly Device _device;
 
         public string Error { get; set; }
@@ -18,7 +17,6 @@ namespace Controller.BaseController
 
         protected BaseAdvancedFeatureGetByDeviceCommand(ITextLogger logger, Device device)
         {
-            _logger = logger;
             _device = device;
         }
 

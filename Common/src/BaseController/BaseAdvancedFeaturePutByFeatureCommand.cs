@@ -12,7 +12,6 @@ namespace Controller.BaseController
     public abstract class BaseAdvancedFeaturePutByFeatureCommand<TFeature, TResult> : IConfiguratorCommand<TFeature, TResult>
         where TFeature : IFeature
     {
-        private readonly ITextLogger _logger;
         private readonly TFeature _item;
 
         public string Error { get; set; }
@@ -20,7 +19,6 @@ namespace Controller.BaseController
 
         protected BaseAdvancedFeaturePutByFeatureCommand(ITextLogger logger, TFeature item)
         {
-            _logger = logger;
             _item = item;
         }
 
