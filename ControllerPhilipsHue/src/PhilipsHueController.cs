@@ -425,10 +425,8 @@ namespace Controller.PhilipsHue
             {
                 if (_philipsHueStorage != null)
                 {
-                    // The outer check already guarantees non-null storage, so the ?. and ??false
-                    // never change the result here. A false from DeleteAll is returned as a 200
-                    // with false, not as an error.
-                    retVal = _philipsHueStorage?.DeleteAll()??false;
+                    // A false from DeleteAll is returned as a 200 with false, not as an error.
+                    retVal = _philipsHueStorage.DeleteAll();
                 }
                 else
                 {
