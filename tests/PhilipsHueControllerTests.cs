@@ -38,7 +38,7 @@ namespace Tests
             await Put("putstart");
 
             Assert.True(await Put("putdiscover"));
-            Assert.Equal("127.0.0.1", (await GetBridge()).IpAddress);
+            Assert.Equal(SimulatedPhilipsHueBridge.Address, (await GetBridge()).IpAddress);
             Assert.Null(Bridge.Status);
         }
 
@@ -46,21 +46,21 @@ namespace Tests
         public async Task FindBridgeFindsOnlyItsAddress()
         {
             Assert.False(await Put("putfindbridge?ip=127.0.0.2"));
-            Assert.True(await Put("putfindbridge?ip=127.0.0.1"));
+            Assert.True(await Put("putfindbridge?ip=" + SimulatedPhilipsHueBridge.Address));
         }
 
         [Fact]
         public async Task PairPairsTheFoundBridge()
         {
             Assert.False(await Put("putpair"));
-            await Put("putfindbridge?ip=127.0.0.1");
+            await Put("putfindbridge?ip=" + SimulatedPhilipsHueBridge.Address);
             Assert.True(await Put("putpair"));
         }
 
         [Fact]
         public async Task QueryStatusAnswersWhetherABridgeIsPaired()
         {
-            await Put("putfindbridge?ip=127.0.0.1");
+            await Put("putfindbridge?ip=" + SimulatedPhilipsHueBridge.Address);
             Assert.False(await Put("putquerystatus"));
             await Put("putpair");
             Assert.True(await Put("putquerystatus"));
@@ -69,7 +69,7 @@ namespace Tests
         [Fact]
         public async Task UnPairUnpairsThePairedBridge()
         {
-            await Put("putfindbridge?ip=127.0.0.1");
+            await Put("putfindbridge?ip=" + SimulatedPhilipsHueBridge.Address);
             await Put("putpair");
 
             Assert.True(await Put("putunpair"));
@@ -79,7 +79,7 @@ namespace Tests
         [Fact]
         public async Task AbortDropsTheFoundBridge()
         {
-            await Put("putfindbridge?ip=127.0.0.1");
+            await Put("putfindbridge?ip=" + SimulatedPhilipsHueBridge.Address);
 
             Assert.True(await Put("putabort"));
             Assert.False(await Put("putabort"));
@@ -88,10 +88,10 @@ namespace Tests
         [Fact]
         public async Task GetBridgeAnswersTheFoundBridge()
         {
-            await Put("putfindbridge?ip=127.0.0.1");
+            await Put("putfindbridge?ip=" + SimulatedPhilipsHueBridge.Address);
 
             Bridge bridge = await GetBridge();
-            Assert.Equal("127.0.0.1", bridge.IpAddress);
+            Assert.Equal(SimulatedPhilipsHueBridge.Address, bridge.IpAddress);
             Assert.False(bridge.IsBridgeLightingEnabled);
         }
 
@@ -108,7 +108,7 @@ namespace Tests
         [Fact]
         public async Task SelectGroupTakesTheGroupFromTheBody()
         {
-            await Put("putfindbridge?ip=127.0.0.1");
+            await Put("putfindbridge?ip=" + SimulatedPhilipsHueBridge.Address);
             await Put("putpair");
 
             Assert.True(await Answer<bool>(HttpMethod.Put, "philipshue/putselectgroup", "{}"));
@@ -118,7 +118,7 @@ namespace Tests
         [Fact]
         public async Task BridgeLightingFlagShowsOnTheBridge()
         {
-            await Put("putfindbridge?ip=127.0.0.1");
+            await Put("putfindbridge?ip=" + SimulatedPhilipsHueBridge.Address);
 
             Assert.True(await Put("putisbridgelightingenabled?bridgelighting=true"));
             Assert.True((await GetBridge()).IsBridgeLightingEnabled);
@@ -127,7 +127,7 @@ namespace Tests
         [Fact]
         public async Task DeleteAllForgetsTheStoredBridge()
         {
-            await Put("putfindbridge?ip=127.0.0.1");
+            await Put("putfindbridge?ip=" + SimulatedPhilipsHueBridge.Address);
 
             Assert.True(await Answer<bool>(HttpMethod.Delete, "philipshue/deleteall"));
             Assert.False(await Answer<bool>(HttpMethod.Delete, "philipshue/deleteall"));
@@ -139,7 +139,7 @@ namespace Tests
         public async Task FoundBridgeWithLightingDisabledSendsTheDisabledStatusInstead(string action)
         {
             ((SimulatedLighting)Container.GetInstance<IChromaLightingManager>()).LightingEnabled = false;
-            await Put("putfindbridge?ip=127.0.0.1");
+            await Put("putfindbridge?ip=" + SimulatedPhilipsHueBridge.Address);
 
             // Detection is off, so a discovery would answer false.
             Assert.True(await Put(action));
